@@ -1,4 +1,8 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -33,5 +37,78 @@ public class LeaderBoardSampleTests : IDisposable
         screen.maininput.text = "Ann";
         MonoBehaviour.RunFrame();
         Assert.Equal("Ann", PlayerPrefs.GetString("savename"));
+    }
+
+    // Types the name, stores the best score and runs the frame that reads them.
+    void Enter(string name, int score)
+    {
+        screen.maininput.text = name;
+        PlayerPrefs.SetInt("Completedscore", score);
+        MonoBehaviour.RunFrame();
+    }
+
+    static void FramesUntil(Func<bool> drawn)
+    {
+        for (int i = 0; i < 500 && !drawn(); i++)
+        {
+            Thread.Sleep(10);
+            MonoBehaviour.RunFrame();
+        }
+    }
+
+    static string FreeUrl()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return $"http://127.0.0.1:{port}/";
+    }
+
+    [Fact]
+    public void SaveButtonsSubmitNameAndScoreListBestFirstThenSignInAndBack()
+    {
+        string url = FreeUrl();
+        using HttpListener server = LeaderboardServer.Start(url);
+        screen.PRIVATEURL = url + "lb";
+        Enter("Bob", 90);
+        screen.savebtnLeaderboard();
+        FramesUntil(() => GUILayout.text.Contains("Bob"));
+        Assert.Equal("Toper of the Games are:\nBob 90\n", GUILayout.text);
+        Assert.True(bgload.activeSelf && bgloadcup.activeSelf);
+
+        Enter("Ann", 120);
+        screen.savebtn();
+        FramesUntil(() => GUILayout.text.Contains("Ann"));
+        Assert.Equal("Toper of the Games are:\nAnn 120\nBob 90\n", GUILayout.text);
+
+        screen.getsignin();
+        MonoBehaviour.RunFrame();
+        Assert.Equal("Toper of the Games are: 120\n", GUILayout.text);
+        screen.backedbtn();
+        MonoBehaviour.RunFrame();
+        Assert.Equal("", GUILayout.text);
+        Assert.False(bgload.activeSelf || bgloadcup.activeSelf);
+    }
+
+    [Fact]
+    public void ShowsLoadingUntilTheReplyAndSkipsLinesWithFewerThanTwoFields()
+    {
+        string url = FreeUrl();
+        using HttpListener server = new HttpListener();
+        server.Prefixes.Add(url);
+        server.Start();
+        screen.PRIVATEURL = url + "lb";
+        Enter("", 7);
+        screen.savebtn();
+        HttpListenerContext request = server.GetContext();
+        Assert.Equal("/lb/add-pipe/Guest/7", request.Request.RawUrl);
+        MonoBehaviour.RunFrame();
+        Assert.Equal("Toper of the Games are:\n(loading...)\n", GUILayout.text);
+
+        request.Response.OutputStream.Write(Encoding.UTF8.GetBytes("Ann|120\nbroken\n"));
+        request.Response.Close();
+        FramesUntil(() => !GUILayout.text.Contains("loading"));
+        Assert.Equal("Toper of the Games are:\nAnn 120\n", GUILayout.text);
     }
 }

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class LeaderBoardSample : MonoBehaviour
 {
-    private string PRIVATEURL = @"http://dreamlo.com/lb/YOUR_PRIVATE_CODE";
+    public string PRIVATEURL = @"http://dreamlo.com/lb/YOUR_PRIVATE_CODE";
     private string PUBLICURL = @"https://leaderboard.example/";
 
     private GUIStyle guiStyle = new GUIStyle();
