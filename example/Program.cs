@@ -1,11 +1,11 @@
-// The start: does the engine's part for the leaderboard scene and prints what the screen shows.
-// Usage: LEADERBOARD_URL=<board on the leaderboard stand-in> dotnet run --project example -- NAME SCORE
+// The start: does the engine's part for the leaderboard scene and prints what the screen shows,
+// then blits a texture into a render texture with GraphicsX.
 using System;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 
-GameObject bgload = new GameObject("bgload"), bgloadcup = new GameObject("bgloadcup");
+GameObject bgload = new GameObject("bgload"), bgloadcup = new("bgloadcup");
 LeaderBoardSample screen = new GameObject("LeaderBoard").AddComponent<LeaderBoardSample>();
 screen.bgload = bgload;
 screen.bgloadcup = bgloadcup;
@@ -19,6 +19,10 @@ Press("Save", screen.savebtn);
 Press("Sign in", screen.getsignin);
 Press("Back", screen.backedbtn);
 
+RenderTexture target = new RenderTexture { name = "target" };
+GraphicsX.Blit(new Texture { name = "picture" }, target, new Material());
+Console.WriteLine("[GraphicsX.Blit] target received: " + string.Join("\n", target.received));
+
 void Press(string button, Action handler)
 {
     handler();
@@ -28,6 +32,6 @@ void Press(string button, Action handler)
         Thread.Sleep(10);
         MonoBehaviour.RunFrame();
     }
-    Console.WriteLine($"[{button}]\n{GUILayout.text}background objects active: {bgload.activeSelf}, {bgloadcup.activeSelf}");
-    Console.WriteLine("banners showing: " + string.Join(", ", AdsManager.Instance.showing) + "\n");
+    Console.WriteLine($"[{button}]\n{GUILayout.text}background objects active: {bgload.activeSelf}, {bgloadcup.activeSelf}\n"
+        + $"banners showing: {string.Join(", ", AdsManager.Instance.showing)}\n");
 }

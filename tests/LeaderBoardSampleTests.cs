@@ -12,7 +12,7 @@ using Xunit;
 
 public class LeaderBoardSampleTests : IDisposable
 {
-    readonly GameObject bgload = new GameObject("bgload"), bgloadcup = new GameObject("bgloadcup");
+    readonly GameObject bgload = new GameObject("bgload"), bgloadcup = new("bgloadcup");
     readonly LeaderBoardSample screen = new GameObject("LeaderBoard").AddComponent<LeaderBoardSample>();
 
     public LeaderBoardSampleTests()

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class AdsManager
 {
     public static readonly AdsManager Instance = new AdsManager();
-    public readonly SortedSet<string> showing = new SortedSet<string>();
+    public readonly SortedSet<string> showing = new();
 
     public void showBannerTopLeft() => showing.Add("TopLeft");
     public void showBannerTopRight() => showing.Add("TopRight");

@@ -4,7 +4,6 @@ using System.Net;
 using System.Text;
 
 LeaderboardServer.Start(args[0]);
-Console.WriteLine("Leaderboard stand-in listening on " + args[0]);
 Thread.Sleep(Timeout.Infinite);
 
 public static class LeaderboardServer
@@ -13,7 +12,7 @@ public static class LeaderboardServer
 
     public static HttpListener Start(string prefix)
     {
-        HttpListener listener = new HttpListener();
+        HttpListener listener = new();
         listener.Prefixes.Add(prefix);
         listener.Start();
         Task.Run(() => { while (listener.IsListening) Answer(listener.GetContext()); });

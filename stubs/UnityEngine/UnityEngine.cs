@@ -29,8 +29,8 @@ public enum HideFlags { HideAndDontSave }
 
 public class GameObject : Object
 {
-    internal static readonly List<GameObject> live = new List<GameObject>();
-    internal readonly List<Component> components = new List<Component>();
+    internal static readonly List<GameObject> live = new();
+    internal readonly List<Component> components = new();
     public HideFlags hideFlags;
     public bool activeSelf { get; private set; } = true;
 
@@ -42,7 +42,7 @@ public class GameObject : Object
 
     public T AddComponent<T>() where T : Component, new()
     {
-        T component = new T { gameObject = this };
+        T component = new() { gameObject = this };
         components.Add(component);
         return component;
     }
@@ -63,18 +63,18 @@ public class Component : Object
 
 public class MonoBehaviour : Component
 {
-    readonly List<IEnumerator> coroutines = new List<IEnumerator>();
+    readonly List<IEnumerator> coroutines = new();
     bool started;
 
-    // Runs the routine to its first yield now, and on from there in later frames.
+    // Runs to the first yield now, and on in later frames.
     public void StartCoroutine(IEnumerator routine)
     {
         if (routine.MoveNext())
             coroutines.Add(routine);
     }
 
-    // One frame for every behaviour of the active GameObjects: Start once, then Update,
-    // then the coroutines (one waiting on a WWW resumes once its reply is in), then OnGUI.
+    // One frame of the active GameObjects: Start once, Update, coroutines (one waiting on a WWW
+    // resumes once its reply is in), OnGUI.
     public static void RunFrame()
     {
         List<MonoBehaviour> behaviours = GameObject.live.Where(g => g.activeSelf)
@@ -107,7 +107,7 @@ public class Camera : Component
     // Hands the camera's frame (nothing is drawn in it) and its target to OnRenderImage.
     public void Render()
     {
-        RenderTexture frame = new RenderTexture { name = gameObject.name + " frame" };
+        RenderTexture frame = new() { name = gameObject.name + " frame" };
         foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>())
             b.Send("OnRenderImage", frame, targetTexture);
     }
@@ -115,12 +115,12 @@ public class Camera : Component
 
 public static class PlayerPrefs
 {
-    static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+    static readonly Dictionary<string, object> values = new();
 
     public static bool HasKey(string key) => values.ContainsKey(key);
-    public static int GetInt(string key) => values.TryGetValue(key, out object v) ? (int)v : 0;
+    public static int GetInt(string key) => (int)values.GetValueOrDefault(key, 0);
     public static void SetInt(string key, int value) => values[key] = value;
-    public static string GetString(string key) => values.TryGetValue(key, out object v) ? (string)v : "";
+    public static string GetString(string key) => (string)values.GetValueOrDefault(key, "");
     public static void SetString(string key, string value) => values[key] = value;
     public static void DeleteAll() => values.Clear();
 }
@@ -141,7 +141,7 @@ public class WWW
 public struct Color
 {
     public float r, g, b, a;
-    public static Color yellow => new Color { r = 1, g = 1, a = 1 };
+    public static Color yellow => new() { r = 1, g = 1, a = 1 };
 }
 
 public class GUIStyleState
@@ -152,7 +152,7 @@ public class GUIStyleState
 public class GUIStyle
 {
     public int fontSize;
-    public GUIStyleState normal = new GUIStyleState();
+    public GUIStyleState normal = new();
 }
 
 public struct Rect
@@ -165,8 +165,7 @@ public static class Screen
     public static int width = 1120, height = 630;
 }
 
-// Draws nothing: the labels of the last OnGUI pass are kept in text, one line each,
-// a horizontal group on one line.
+// Draws nothing: text holds the last OnGUI pass's labels, a line each, a horizontal group on one.
 public static class GUILayout
 {
     public static string text = "";
@@ -185,21 +184,21 @@ public struct Vector2
 {
     public float x, y;
     public Vector2(float x, float y) { this.x = x; this.y = y; }
-    public static Vector2 zero => new Vector2(0, 0);
+    public static Vector2 zero => default;
 }
 
 public class Texture : Object { }
 
-// What reached the texture: a Texture that was copied into it, or a Quad drawn on it.
+// What reached it: a Texture copied into it, or a Quad drawn on it.
 public class RenderTexture : Texture
 {
     public static RenderTexture active;
-    public readonly List<object> received = new List<object>();
+    public readonly List<object> received = new();
 }
 
 public class Material : Object
 {
-    internal readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+    internal readonly Dictionary<string, Texture> textures = new();
 
     public void SetTexture(string name, Texture texture) => textures[name] = texture;
     public void SetPass(int pass) => GL.material = this;
@@ -212,7 +211,7 @@ public static class Graphics
 
 public record Quad(Texture texture, string corners);
 
-// Immediate mode: each quad drawn is recorded on RenderTexture.active with the material's _MainTex.
+// Records each quad drawn on RenderTexture.active, with the material's _MainTex.
 public static class GL
 {
     public const int QUADS = 4;
@@ -223,8 +222,8 @@ public static class GL
     public static void PushMatrix() { }
     public static void PopMatrix() { }
     public static void LoadOrtho() { }
-    public static void Begin(int mode) => corners = new List<string>();
-    public static void TexCoord2(float x, float y) => texCoord = FormattableString.Invariant($"uv ({x:0.##}, {y:0.##})");
+    public static void Begin(int mode) => corners = new();
+    public static void TexCoord2(float x, float y) => texCoord = FormattableString.Invariant($"({x:0.##}, {y:0.##})");
     public static void Vertex3(float x, float y, float z) => corners.Add(FormattableString.Invariant($"{texCoord} at ({x:0.##}, {y:0.##}, {z:0.##})"));
 
     public static void End()
