@@ -28,6 +28,7 @@ public class LeaderBoardSampleTests : IDisposable
     [Fact]
     public void FirstFrameCreatesScoreHidesBackgroundsAndTakesTypedNameOrGuest()
     {
+        screen.maininput.text = "|/";
         MonoBehaviour.RunFrame();
         Assert.True(PlayerPrefs.HasKey("Completedscore"));
         Assert.Equal(0, PlayerPrefs.GetInt("Completedscore"));
@@ -66,7 +67,7 @@ public class LeaderBoardSampleTests : IDisposable
     }
 
     [Fact]
-    public void SaveButtonsSubmitNameAndScoreListBestFirstThenSignInAndBack()
+    public void SaveButtonsSubmitCleanedNameAndScoreListBestFirstThenSignInAndBack()
     {
         string url = FreeUrl();
         using HttpListener server = LeaderboardServer.Start(url);
@@ -77,7 +78,7 @@ public class LeaderBoardSampleTests : IDisposable
         Assert.Equal("Toper of the Games are:\nBob 90\n", GUILayout.text);
         Assert.True(bgload.activeSelf && bgloadcup.activeSelf);
 
-        Enter("Ann", 120);
+        Enter("A|nn/", 120);
         screen.savebtn();
         FramesUntil(() => GUILayout.text.Contains("Ann"));
         Assert.Equal("Toper of the Games are:\nAnn 120\nBob 90\n", GUILayout.text);

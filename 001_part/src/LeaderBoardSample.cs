@@ -97,7 +97,7 @@ public class LeaderBoardSample : MonoBehaviour
         // Score and name are re-read every frame, so button handlers see the latest typed text.
         totalScore = PlayerPrefs.GetInt("Completedscore");
         maininput.characterLimit = 15;
-        playerName = maininput.text;
+        playerName = Clean(maininput.text);
         PlayerPrefs.SetString("savename", playerName);
         playerName = PlayerPrefs.GetString("savename");
         // An empty field falls back to "Guest", so the URL never gets an empty name segment.
