@@ -59,7 +59,7 @@ public class LeaderBoardSampleTests : IDisposable
 
     static string FreeUrl()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        TcpListener probe = new(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
@@ -96,13 +96,13 @@ public class LeaderBoardSampleTests : IDisposable
     public void ShowsLoadingUntilTheReplyAndSkipsLinesWithFewerThanTwoFields()
     {
         string url = FreeUrl();
-        using HttpListener server = new HttpListener();
+        using HttpListener server = new();
         server.Prefixes.Add(url);
         server.Start();
         screen.PRIVATEURL = url + "lb";
         Enter("", 7);
         screen.savebtn();
-        HttpListenerContext request = server.GetContext();
+        HttpListenerContext request = server.GetContextAsync().WaitAsync(TimeSpan.FromSeconds(10)).Result;
         Assert.Equal("/lb/add-pipe/Guest/7", request.Request.RawUrl);
         MonoBehaviour.RunFrame();
         Assert.Equal("Toper of the Games are:\n(loading...)\n", GUILayout.text);
