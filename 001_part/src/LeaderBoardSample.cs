@@ -27,7 +27,7 @@ public class LeaderBoardSample : MonoBehaviour
         // highScores, which OnGUI parses.
         WWW www = new WWW(PRIVATEURL + "/add-pipe/" + WWW.EscapeURL(playerName)+"/"+totalScore.ToString());
         yield return www;
-        highScores = www.text;
+        highScores = www.error == null ? www.text : "Error|" + www.error;
 
     }
     IEnumerator AddScore()
@@ -46,7 +46,7 @@ public class LeaderBoardSample : MonoBehaviour
     {
         WWW www = new WWW(PUBLICURL + "/pipe");
         yield return www;
-        highScores = www.text;
+        highScores = www.error == null ? www.text : "Error|" + www.error;
     }
 
     /// <summary>

@@ -134,6 +134,7 @@ public class WWW
 
     public bool isDone => reply.IsCompleted;
     public string text => reply.IsCompletedSuccessfully ? reply.Result : "";
+    public string error => reply.Exception?.InnerException.Message;
 
     public static string EscapeURL(string s) => Uri.EscapeDataString(s);
 }
