@@ -200,7 +200,6 @@ public class LeaderBoardSample : MonoBehaviour
                 {
                     bgload.SetActive(true);
                     bgloadcup.SetActive(true);
-                    bgloadcup.SetActive(true);
                     // One entry per line, fields split on '|'. "Ann|120" shows "Ann" then "120".
                     string[] splitScores = highScores.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
                     foreach (string s in splitScores)
